@@ -222,15 +222,15 @@ namespace Demoapp.Effects
 
         public override void Init(int height, int width, Canvas canvas)
         {
-            d = width;
-            c = height;
+            this.width = width;
+            this.height = height;
 
-            f = canvas;
+            this.canvas = canvas;
 
             // 75 ms per tick, so the 0.2 rad step below is about 2.7 rad per second.
-            g = new DispatcherTimer();
-            g.Interval = new TimeSpan(0, 0, 0, 0, 75);
-            g.Tick += new EventHandler(timer_Tick);
+            timer = new DispatcherTimer();
+            timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+            timer.Tick += new EventHandler(timer_Tick);
 
             this.rnd = new Random(12134151);
             // Every point starts with all three angles at zero.
@@ -317,17 +317,17 @@ namespace Demoapp.Effects
         {
             running = true;
             timeToLive = time;
-            g.Start();
+            timer.Start();
         }
 
         public override void Stop()
         {
-            // f is assigned only in Init, so this skips the timer before it exists. Clear removes
+            // canvas is assigned only in Init, so this skips the timer before it exists. Clear removes
             // every child of the canvas, not only the circles.
-            if (f != null)
+            if (canvas != null)
             {
-                g.Stop();
-                f.Children.Clear();
+                timer.Stop();
+                canvas.Children.Clear();
             }
 
             running = false;

@@ -37,17 +37,17 @@ namespace Demoapp.Effects
         private void zoomer_Loaded(object sender, RoutedEventArgs e)
         {
             // Runs when the image enters the visual tree on Start. It zooms out to half size about
-            // the canvas centre and reads f, so Init must come first.
-            Zoom(0.5, new Point(f.Width / 2, f.Height / 2));
+            // the canvas centre and reads canvas, so Init must come first.
+            Zoom(0.5, new Point(canvas.Width / 2, canvas.Height / 2));
         }
 
         public override void Init(int height, int width, System.Windows.Controls.Canvas canvas)
         {
             timer = new DispatcherTimer();
-            c = height;
-            d = width;
+            this.height = height;
+            this.width = width;
 
-            f = canvas;
+            this.canvas = canvas;
 
             zoomer.Height = height;
             zoomer.Width = width;
@@ -56,7 +56,7 @@ namespace Demoapp.Effects
             timer.Interval = new TimeSpan(0, 0, 0, 0, 175);
             timer.Tick += new EventHandler(timer_Tick);
             zoomer.MotionFinished += new RoutedEventHandler(zoomer_MotionFinished);
-            f.MouseLeftButtonDown += new MouseButtonEventHandler(drawPanel_MouseLeftButtonDown);
+            this.canvas.MouseLeftButtonDown += new MouseButtonEventHandler(drawPanel_MouseLeftButtonDown);
 
         }
 
@@ -89,8 +89,8 @@ namespace Demoapp.Effects
 
         public override void Start()
         {
-            f.Children.Clear();
-            f.Children.Add(zoomer);
+            canvas.Children.Clear();
+            canvas.Children.Add(zoomer);
             timer.Start();
         }
 
@@ -111,7 +111,7 @@ namespace Demoapp.Effects
         public override void Stop()
         {
             timer.Stop();
-            f.Children.Clear();
+            canvas.Children.Clear();
         }
     }
 }

@@ -22,13 +22,12 @@ namespace Demoapp.Effects
         protected bool readyToRun = false;
         private List<Filter> filters = new List<Filter>();
         /// <summary>
-        /// In the subclasses shown, c holds the height, d the width and f the canvas passed to
-        /// Init.
+        /// In the subclasses shown, height, width and canvas hold the values passed to Init.
         /// </summary>
-        protected int c;
-        protected int d;
-        protected Canvas f;
-        protected DispatcherTimer g;
+        protected int height;
+        protected int width;
+        protected Canvas canvas;
+        protected DispatcherTimer timer;
 
         protected double totaltime;
         /// <summary>

@@ -52,11 +52,11 @@ namespace Demoapp.Effects
 
             drawPanel = canvas;
 
-            g = new DispatcherTimer();
+            timer = new DispatcherTimer();
             // totaltime adds 75 per tick rather than reading a clock, so a late tick still counts
             // as 75 ms.
-            g.Interval = new TimeSpan(0, 0, 0, 0, 75);
-            g.Tick += new EventHandler(timer_Tick);
+            timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+            timer.Tick += new EventHandler(timer_Tick);
 
             // Wide
             wide.Source = new BitmapImage(new Uri("caldeveltext.jpg", UriKind.Relative));
@@ -144,7 +144,7 @@ namespace Demoapp.Effects
         int droppedAmount = 0;
         void timer_Tick(object sender, EventArgs e)
         {
-            totaltime += g.Interval.TotalMilliseconds;
+            totaltime += timer.Interval.TotalMilliseconds;
 
             // A timeToLive of 0 means no limit.
             if (timeToLive != 0 && timeToLive < totaltime)
@@ -233,7 +233,7 @@ namespace Demoapp.Effects
         {
             running = true;
             timeToLive = time;
-            g.Start();
+            timer.Start();
         }
 
         public override void Stop()
@@ -242,7 +242,7 @@ namespace Demoapp.Effects
             // removes every child of the canvas, not only this effect's.
             if (drawPanel != null)
             {
-                g.Stop();
+                timer.Stop();
                 drawPanel.Children.Clear();
             }
 

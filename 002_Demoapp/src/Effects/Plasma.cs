@@ -84,14 +84,14 @@ namespace Demoapp.Effects
 
 			degree = 0;
 			// The timer is created here, so Init has to run before Start or Stop uses it.
-			dormta = new System.Windows.Threading.DispatcherTimer();
-			dormta.Interval = new TimeSpan(0, 0, 0, 0, 75);
-			dormta.Tick += new EventHandler(timer_Tick);
+			timer = new System.Windows.Threading.DispatcherTimer();
+			timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+			timer.Tick += new EventHandler(timer_Tick);
 		}
 
 		private void timer_Tick(object sender, EventArgs e)
 		{
-			totaltime += dormta.Interval.TotalMilliseconds;
+			totaltime += timer.Interval.TotalMilliseconds;
 
 			// A timeToLive of 0 means no limit. The total grows by the nominal interval, not
 			// measured time. So Start(3000) draws 40 ticks and stops on the 41st, when the total
@@ -165,7 +165,7 @@ namespace Demoapp.Effects
 			running = true;
 			timeToLive = time;
 
-			dormta.Start();
+			timer.Start();
 		}
 
 		public override void Stop()
@@ -174,7 +174,7 @@ namespace Demoapp.Effects
 			// means Init has not made a timer to stop.
 			if (canvas != null)
 			{
-				dormta.Stop();
+				timer.Stop();
 				canvas.Children.Clear();
 			}
 

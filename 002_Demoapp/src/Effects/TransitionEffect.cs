@@ -45,7 +45,7 @@ namespace Demoapp.Effects
         /// <param name="owner">Page or otherwise balder needs owner object</param>
         public void Init(int height, int width, Canvas canvas, Page owner)
         {
-            f = canvas;
+            this.canvas = canvas;
             app = new Balder.Application();
             app.Initialize(owner, canvas, 200);
             app.Width = width;
@@ -105,8 +105,8 @@ namespace Demoapp.Effects
             // Starts in a row would run app_Run twice per frame and turn the camera twice as fast.
             app.Loaded += new RoutedEventHandler(app_Loaded);
             app.Run += new EventHandler(app_Run);
-            f.Children.Clear();
-            f.Children.Add(app);
+            canvas.Children.Clear();
+            canvas.Children.Add(app);
             running = true;
         }
         public override void Start(double length)
@@ -119,10 +119,10 @@ namespace Demoapp.Effects
         {
             // Before Init has set the canvas, Stop does nothing. rotation is not reset, so a
             // restart continues the orbit where it stopped.
-            if (f != null)
+            if (canvas != null)
             {
 
-            f.Children.Clear();
+            canvas.Children.Clear();
             // Removing a new delegate still detaches the one added in Start, because delegates
             // compare by target and method.
             app.Loaded -= new RoutedEventHandler(app_Loaded);
