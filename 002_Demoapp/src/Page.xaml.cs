@@ -148,7 +148,7 @@ namespace Demoapp
 
             else if(totalTime>=35350 && part==5){
                 part++;
-            		plasma.Stop();
+            		simple3d.Stop();
             		mandelbrot.Start();
             	}
 

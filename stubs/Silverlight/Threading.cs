@@ -41,6 +41,14 @@ namespace System.Windows.Threading
             RunUntil(Now + span);
         }
 
+        /// <summary>
+        /// Drops every timer, as a new plug-in instance starts with none. Each test begins here.
+        /// </summary>
+        internal static void Reset()
+        {
+            timers.Clear();
+        }
+
         internal static void Start(DispatcherTimer timer)
         {
             timer.due = Now + timer.Interval;

@@ -7,9 +7,6 @@ using System.Linq;
 using System.Text;
 using Xunit;
 
-// The stand-in's dispatcher clock and MediaElement.Playing are shared, so tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Demoapp.Tests
 {
     /// <summary>
