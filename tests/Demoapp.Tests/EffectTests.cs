@@ -93,35 +93,37 @@ namespace Demoapp.Tests
             Ellipse[] dots = canvas.Children.OfType<Ellipse>().ToArray();
             Assert.Equal(800, dots.Length);
             simple.Start();
-            RunTo(tick);
-            double left = Left(dots[0]);
-            RunTo(2 * tick);
-            Assert.NotEqual(left, Left(dots[0]));
 
             // Width gives the depth z on the radius-30 sphere; the screen offset is 5 times x and y
-            // times the push factor.
-            List<int> pushed = new List<int>();
-            HashSet<double> others = new HashSet<double>();
-            for (int i = 0; i < dots.Length; i++)
+            // times the push factor. The pushed residue moves on each tick, so 20 ticks see them all.
+            for (int t = 1; t <= 20; t++)
             {
-                double z = (dots[i].Width - 1) * 15 - 31;
-                double dx = Left(dots[i]) - 640, dy = Top(dots[i]) - 360;
-                if (900 - z * z > 100)
+                double left = Left(dots[0]);
+                RunTo(t * tick);
+                Assert.NotEqual(left, Left(dots[0]));
+                List<int> pushed = new List<int>();
+                HashSet<double> others = new HashSet<double>();
+                for (int i = 0; i < dots.Length; i++)
                 {
-                    double factor = Math.Round(Math.Sqrt((dx * dx + dy * dy) / (25 * (900 - z * z))), 6);
-                    if (factor == 1.4)
+                    double z = (dots[i].Width - 1) * 15 - 31;
+                    double dx = Left(dots[i]) - 640, dy = Top(dots[i]) - 360;
+                    if (900 - z * z > 0.01)
                     {
-                        pushed.Add(i);
-                    }
-                    else
-                    {
-                        others.Add(factor);
+                        double factor = Math.Round(Math.Sqrt((dx * dx + dy * dy) / (25 * (900 - z * z))), 4);
+                        if (factor == 1.4)
+                        {
+                            pushed.Add(i);
+                        }
+                        else
+                        {
+                            others.Add(factor);
+                        }
                     }
                 }
+                Assert.Single(pushed.Select(i => i % 20).Distinct());
+                Assert.True(pushed.Count > 30);
+                Assert.Contains(others.Single(), new[] { 1.0, 1.1 });
             }
-            Assert.Single(pushed.Select(i => i % 20).Distinct());
-            Assert.True(pushed.Count > 20);
-            Assert.Contains(others.Single(), new[] { 1.0, 1.1 });
         }
 
         [Fact]
