@@ -82,7 +82,6 @@ namespace System.Windows.Controls
         public void SetSource(Stream stream)
         {
             this.stream = stream;
-            Source = null;
         }
 
         public void Play()

@@ -10,7 +10,7 @@ namespace System.Windows.Threading
     /// The dispatcher's clock. Running it up to a time fires the ticks that are due by then in
     /// time order, on the calling thread. A tick fired late is not made up: the next one falls one
     /// Interval after the time it fired at. The host runs it against the wall clock; a test
-    /// advances it by a span without waiting.
+    /// runs it ahead without waiting.
     /// </summary>
     public static class Dispatcher
     {
@@ -34,11 +34,6 @@ namespace System.Windows.Threading
             {
                 Now = time;
             }
-        }
-
-        public static void Advance(TimeSpan span)
-        {
-            RunUntil(Now + span);
         }
 
         /// <summary>
