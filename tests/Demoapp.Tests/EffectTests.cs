@@ -245,7 +245,7 @@ namespace Demoapp.Tests
             Box3D box = new Box3D();
             box.Init(720, 1280, canvas);
             Ellipse[] circles = canvas.Children.OfType<Ellipse>().ToArray();
-            Assert.Equal(145, circles.Length);
+            Assert.Equal(146, circles.Length);
             Assert.All(circles, circle => Assert.Equal(Colors.Orange, ColorOf(circle.Fill)));
             box.Start();
 
@@ -299,7 +299,7 @@ namespace Demoapp.Tests
         public void StartWithALengthStopsTheEffectOnceThatTimeHasPassed()
         {
             Fire fire = new Fire();
-            Effect[] effects = new Effect[] { fire, new Plasma(), new MandelbrotZoomer(), new AirParticle() };
+            Effect[] effects = new Effect[] { fire, new Plasma(), new MandelbrotZoomer(), new AirParticle(), new FurryBall(), new Simple3D(), new Box3D() };
             Canvas[] canvases = effects.Select(effect => NewCanvas()).ToArray();
             for (int i = 0; i < effects.Length; i++)
             {
@@ -316,6 +316,18 @@ namespace Demoapp.Tests
             RunTo(5 * tick);
             Assert.All(canvases, canvas => Assert.Empty(canvas.Children));
             RunTo(20 * tick);
+            Assert.All(canvases, canvas => Assert.Empty(canvas.Children));
+
+            // Started again, each runs the full length once more. MandelbrotZoomer never sets
+            // running, so its pictures show that it goes on.
+            foreach (Effect effect in effects)
+            {
+                effect.Start(300);
+            }
+            RunTo(24 * tick);
+            Assert.All(effects, effect => Assert.True(effect.GetRunning() || canvases[Array.IndexOf(effects, effect)].Children.Count > 0));
+            RunTo(25 * tick);
+            Assert.All(effects, effect => Assert.False(effect.GetRunning()));
             Assert.All(canvases, canvas => Assert.Empty(canvas.Children));
         }
     }

@@ -51,7 +51,7 @@ namespace Demoapp.Tests
                 RunTo(22000);
                 Assert.Equal(213.0, ((Image)canvas.Children.Single()).Width);
                 RunTo(47000);
-                Assert.Equal("Image 1, Ellipse 1145", Kinds(canvas));
+                Assert.Equal("Image 1, Ellipse 1146", Kinds(canvas));
 
                 // Simple3D's dots from part 10 stand still once part 11 has stopped it.
                 RunTo(54000);

@@ -19,7 +19,7 @@ namespace Demoapp.Effects
         /// <summary>
         /// Init reads lineAmount × 3 values from shape, so this must not exceed 146 (438 / 3).
         /// </summary>
-        static int lineAmount = 145;
+        static int lineAmount = 146;
 
         /// <summary>
         /// Model point: coordinates fixed after Init, the point's own rotation angles, and the
@@ -271,6 +271,14 @@ namespace Demoapp.Effects
 
         void timer_Tick(object sender, EventArgs e)
         {
+            totaltime += timer.Interval.TotalMilliseconds;
+            // A timeToLive of 0 means no limit.
+            if (timeToLive != 0 && timeToLive < totaltime)
+            {
+                Stop();
+                return;
+            }
+
             degree += 0.1;
             int wdtOfs = 400;
             int hghOfs = 200;
@@ -317,6 +325,7 @@ namespace Demoapp.Effects
         {
             running = true;
             timeToLive = time;
+            totaltime = 0;
             timer.Start();
         }
 

@@ -62,8 +62,8 @@ namespace Demoapp.Effects
 
         void drawPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // The position is relative to the root, not to the zoomer; Zoom then converts it.
-            Point point = e.GetPosition(null);
+            // The position is relative to the zoomer, as Zoom expects.
+            Point point = e.GetPosition(zoomer);
             Zoom(1.2,point);
             
         }

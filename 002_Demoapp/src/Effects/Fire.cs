@@ -233,6 +233,7 @@ namespace Demoapp.Effects
         {
             running = true;
             timeToLive = time;
+            totaltime = 0;
             timer.Start();
         }
 

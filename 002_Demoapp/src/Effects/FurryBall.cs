@@ -82,6 +82,14 @@ namespace Demoapp.Effects
         // Toistuva tapahtuma
         private void timer_Tick(object sender, EventArgs e)
         {
+            totaltime += timer.Interval.TotalMilliseconds;
+            // A timeToLive of 0 means no limit.
+            if (timeToLive != 0 && timeToLive < totaltime)
+            {
+                Stop();
+                return;
+            }
+
             degree += 0.25;
             int xx = 640;
             int yy = 360;
@@ -284,6 +292,7 @@ namespace Demoapp.Effects
         {
             running = true;
             timeToLive = time;
+            totaltime = 0;
             timer.Start();
         }
 

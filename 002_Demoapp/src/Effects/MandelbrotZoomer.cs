@@ -368,8 +368,9 @@ namespace Demoapp.Effects
         /// </summary>
         public override void Start(double length)
         {
-            // totaltime is not reset, so time used in an earlier run counts against the new limit.
+            // Each run counts its own time against its limit.
             timeToLive = length;
+            totaltime = 0;
             timer.Start();
         }
 

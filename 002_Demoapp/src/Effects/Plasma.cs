@@ -164,6 +164,7 @@ namespace Demoapp.Effects
 		{
 			running = true;
 			timeToLive = time;
+			totaltime = 0;
 
 			timer.Start();
 		}

@@ -126,6 +126,14 @@ namespace Demoapp.Effects
 
         private void timer_Tick(object sender, EventArgs e)
         {
+            totaltime += timer.Interval.TotalMilliseconds;
+            // A timeToLive of 0 means no limit.
+            if (timeToLive != 0 && timeToLive < totaltime)
+            {
+                Stop();
+                return;
+            }
+
             degree += 0.1;
 
             int centerX = 640;
@@ -191,6 +199,7 @@ namespace Demoapp.Effects
         {
             running = true;
             timeToLive = time;
+            totaltime = 0;
             timer.Start();
         }
 
