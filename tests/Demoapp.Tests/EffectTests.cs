@@ -318,14 +318,13 @@ namespace Demoapp.Tests
             RunTo(20 * tick);
             Assert.All(canvases, canvas => Assert.Empty(canvas.Children));
 
-            // Started again, each runs the full length once more. MandelbrotZoomer never sets
-            // running, so its pictures show that it goes on.
+            // Started again, each runs the full length once more.
             foreach (Effect effect in effects)
             {
                 effect.Start(300);
             }
             RunTo(24 * tick);
-            Assert.All(effects, effect => Assert.True(effect.GetRunning() || canvases[Array.IndexOf(effects, effect)].Children.Count > 0));
+            Assert.All(effects, effect => Assert.True(effect.GetRunning()));
             RunTo(25 * tick);
             Assert.All(effects, effect => Assert.False(effect.GetRunning()));
             Assert.All(canvases, canvas => Assert.Empty(canvas.Children));

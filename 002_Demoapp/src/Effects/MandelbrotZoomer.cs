@@ -369,6 +369,7 @@ namespace Demoapp.Effects
         public override void Start(double length)
         {
             // Each run counts its own time against its limit.
+            running = true;
             timeToLive = length;
             totaltime = 0;
             timer.Start();
@@ -383,6 +384,7 @@ namespace Demoapp.Effects
             // recomputing.
             timer.Stop();
             canvas.Children.Clear();
+            running = false;
         }
     }
 }
