@@ -38,7 +38,7 @@ namespace Demoapp.Effects
             this.drawPanel = canvas;
 
             timer = new DispatcherTimer();
-            timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+            timer.Interval = new TimeSpan(0, 0, 0, 0, DemoControl.tickLength);
             timer.Tick += new EventHandler(timer_Tick);
 
             img = new Image();

@@ -229,7 +229,7 @@ namespace Demoapp.Effects
 
             // 75 ms per tick, so the 0.2 rad step below is about 2.7 rad per second.
             timer = new DispatcherTimer();
-            timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+            timer.Interval = new TimeSpan(0, 0, 0, 0, DemoControl.tickLength);
             timer.Tick += new EventHandler(timer_Tick);
 
             this.rnd = new Random(12134151);

@@ -55,7 +55,7 @@ namespace Demoapp.Effects
             timer = new DispatcherTimer();
             // totaltime adds 75 per tick rather than reading a clock, so a late tick still counts
             // as 75 ms.
-            timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+            timer.Interval = new TimeSpan(0, 0, 0, 0, DemoControl.tickLength);
             timer.Tick += new EventHandler(timer_Tick);
 
             // Wide

@@ -70,7 +70,7 @@ namespace Demoapp.Effects
             maxIm = minIm + (maxRe - minRe) * height / width;
             timer = new DispatcherTimer();
             timer.Tick += new EventHandler(timer_Tick);
-            timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+            timer.Interval = new TimeSpan(0, 0, 0, 0, DemoControl.tickLength);
 
             colormap = new List<System.Windows.Media.Color>();
 

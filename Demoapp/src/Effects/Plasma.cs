@@ -85,7 +85,7 @@ namespace Demoapp.Effects
 			degree = 0;
 			// The timer is created here, so Init has to run before Start or Stop uses it.
 			timer = new System.Windows.Threading.DispatcherTimer();
-			timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+			timer.Interval = new TimeSpan(0, 0, 0, 0, DemoControl.tickLength);
 			timer.Tick += new EventHandler(timer_Tick);
 		}
 

@@ -65,7 +65,7 @@ namespace Demoapp.Effects
             this.canvas = canvas;
 
             timer = new DispatcherTimer();
-            timer.Interval = new TimeSpan(0, 0, 0, 0, 75);
+            timer.Interval = new TimeSpan(0, 0, 0, 0, DemoControl.tickLength);
             timer.Tick += new EventHandler(timer_Tick);
 
             rnd = new Random(12134151);
