@@ -74,7 +74,7 @@ namespace Demoapp.Effects
             // Load presents
             loadPresents.Source = new BitmapImage(new Uri("loadpresents.jpg", UriKind.Relative));
             loadPresents.SetValue(Canvas.TopProperty, -350.0);
-            loadPresents.SetValue(Canvas.LeftProperty, (double)(canvas.Width / 2) - 230.0);
+            loadPresents.SetValue(Canvas.LeftProperty, canvas.Width / 2 - 230.0);
             loadPresents.Height = 360;
             loadPresents.Width = 640;
             ImageBrush bLoad = new ImageBrush();
@@ -179,7 +179,7 @@ namespace Demoapp.Effects
             if ((double)wide.GetValue(Canvas.TopProperty) < 270)
             {
                 dropSpeed += 2;
-                wide.SetValue(Canvas.TopProperty, (double)((double)wide.GetValue(Canvas.TopProperty) + dropSpeed));
+                wide.SetValue(Canvas.TopProperty, (double)wide.GetValue(Canvas.TopProperty) + dropSpeed);
             }
             else if (droppedAmount == 0)
             {
@@ -191,7 +191,7 @@ namespace Demoapp.Effects
             if (droppedAmount == 1 && (double)loadPresents.GetValue(Canvas.TopProperty) < 320)
             {
                 dropSpeed += 2;
-                loadPresents.SetValue(Canvas.TopProperty, (double)((double)loadPresents.GetValue(Canvas.TopProperty) + dropSpeed));
+                loadPresents.SetValue(Canvas.TopProperty, (double)loadPresents.GetValue(Canvas.TopProperty) + dropSpeed);
             }
             else if (droppedAmount == 1)
             {
@@ -206,7 +206,7 @@ namespace Demoapp.Effects
             if (droppedAmount == 2 && (double)rabis.GetValue(Canvas.TopProperty) < 80)
             {
                 dropSpeed += 2;
-                rabis.SetValue(Canvas.TopProperty, (double)((double)rabis.GetValue(Canvas.TopProperty) + dropSpeed));
+                rabis.SetValue(Canvas.TopProperty, (double)rabis.GetValue(Canvas.TopProperty) + dropSpeed);
             }
             else if (droppedAmount == 2)
             {
