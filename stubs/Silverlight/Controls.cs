@@ -113,27 +113,16 @@ namespace System.Windows.Controls
         public Uri UriSource { get; set; }
     }
 
-    public class MultiScaleSubImage
-    {
-    }
-
     /// <summary>
     /// Keeps the viewport in logical units, where the image is 1 wide: ViewportOrigin is the
     /// logical point at the element's top left corner and ViewportWidth the logical width that the
-    /// element shows. It opens no image, so SubImages stays empty.
+    /// element shows. It opens no image.
     /// </summary>
     public class MultiScaleImage : FrameworkElement
     {
-        private ReadOnlyCollection<MultiScaleSubImage> subImages = new List<MultiScaleSubImage>().AsReadOnly();
-
         public DeepZoomImageTileSource Source { get; set; }
         public Point ViewportOrigin { get; private set; }
         public double ViewportWidth { get; private set; } = 1.0;
-
-        public ReadOnlyCollection<MultiScaleSubImage> SubImages
-        {
-            get { return subImages; }
-        }
 
         public event RoutedEventHandler ImageOpenSucceeded;
         public event ExceptionRoutedEventHandler ImageOpenFailed;

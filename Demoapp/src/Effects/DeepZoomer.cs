@@ -31,7 +31,6 @@ namespace Demoapp.Effects
 
         private void zoomer_ImageOpenSucceeded(object sender, RoutedEventArgs e)
         {
-            int count = zoomer.SubImages.Count;
         }
 
         private void zoomer_Loaded(object sender, RoutedEventArgs e)
@@ -52,7 +51,6 @@ namespace Demoapp.Effects
             zoomer.Height = height;
             zoomer.Width = width;
             zoomer.Source = new DeepZoomImageTileSource(new Uri("dzc_output.xml", UriKind.Relative));
-            int count = zoomer.SubImages.Count;
             timer.Interval = new TimeSpan(0, 0, 0, 0, 175);
             timer.Tick += new EventHandler(timer_Tick);
             zoomer.MotionFinished += new RoutedEventHandler(zoomer_MotionFinished);

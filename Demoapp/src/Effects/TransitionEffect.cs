@@ -60,9 +60,6 @@ namespace Demoapp.Effects
 
             BitmapImage bmp = new BitmapImage(new Uri("tausta.jpg", UriKind.Relative));
 
-            // Creates a mesh.
-            Balder.Objects.Mesh myMesh = new Balder.Objects.Mesh();
-
             this.addItem(new Balder.Objects.Cube(10, 10, 10, bmp));
         }
 
