@@ -22,7 +22,7 @@ namespace Demoapp
         Box3D box3d;
         FurryBall furry;
         Simple3D simple3d;
-        DeepZoomer depozoom;
+        DeepZoomer deepZoomer;
         Box3D box;
 
         /// <summary>
@@ -32,11 +32,11 @@ namespace Demoapp
         private double totalTime = 2000; //In MILLIseconds
         private List<double> times = new List<double>();
 
-        private DispatcherTimer ditTimer;
+        private DispatcherTimer dispatcherTimer;
 
         /// <summary>
-        /// Index of the next schedule step. Each branch in ditTimer_Tick matches only its own value
-        /// and then increments it, so steps run once each and strictly in order.
+        /// Index of the next schedule step. Each branch in dispatcherTimer_Tick matches only its own
+        /// value and then increments it, so steps run once each and strictly in order.
         /// </summary>
         private Int32 part = 0;
 
@@ -66,16 +66,16 @@ namespace Demoapp
             // Spins on the constructor's thread until the Mandelbrot effect reports it is ready.
             // The timer is not created and nothing below runs before that.
             while (!mandelbrot.GetReadyToRun()) { }
-            ditTimer = new DispatcherTimer();
-            ditTimer.Tick += new EventHandler(ditTimer_Tick);
-            ditTimer.Interval = new TimeSpan(0, 0, 0, 0, 100);
+            dispatcherTimer = new DispatcherTimer();
+            dispatcherTimer.Tick += new EventHandler(dispatcherTimer_Tick);
+            dispatcherTimer.Interval = new TimeSpan(0, 0, 0, 0, 100);
 
-            depozoom = new DeepZoomer();
-            depozoom.Init((int)canvas.Height, (int)canvas.Width, canvas);
+            deepZoomer = new DeepZoomer();
+            deepZoomer.Init((int)canvas.Height, (int)canvas.Width, canvas);
 
             // Fire is the only effect running before the first cue.
             fire.Start();
-            ditTimer.Start();
+            dispatcherTimer.Start();
         }
 
         /// <summary>
@@ -102,11 +102,11 @@ namespace Demoapp
             sound.Play();
         }
 
-        private void ditTimer_Tick(object sender, EventArgs e)
+        private void dispatcherTimer_Tick(object sender, EventArgs e)
         {
             // Time advances by the nominal interval on every tick, not by measured time, so a late
             // tick delays every later cue.
-            totalTime += ditTimer.Interval.TotalMilliseconds;
+            totalTime += dispatcherTimer.Interval.TotalMilliseconds;
 
             
             
@@ -207,7 +207,7 @@ namespace Demoapp
             {
                 part++;
                 furry.Stop();
-                depozoom.Start();
+                deepZoomer.Start();
             }
             
             else if (totalTime >= 125700 && part == 14)

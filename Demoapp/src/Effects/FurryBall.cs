@@ -91,8 +91,8 @@ namespace Demoapp.Effects
             }
 
             degree += 0.25;
-            int xx = 640;
-            int yy = 360;
+            int centerX = 640;
+            int centerY = 360;
 
             // Lasketaan uudet paikat ja viivat
             for (int i = 0; i < lineAmount; i++)
@@ -126,8 +126,8 @@ namespace Demoapp.Effects
                 pointsOriginal[i].y = new_points.y * size * 8d;
                 pointsOriginal[i].z = new_points.z * size * 8d;
 
-                pointsOriginal[i].ellipse.SetValue(Canvas.TopProperty, pointsOriginal[i].y + yy);
-                pointsOriginal[i].ellipse.SetValue(Canvas.LeftProperty, pointsOriginal[i].x + xx);
+                pointsOriginal[i].ellipse.SetValue(Canvas.TopProperty, pointsOriginal[i].y + centerY);
+                pointsOriginal[i].ellipse.SetValue(Canvas.LeftProperty, pointsOriginal[i].x + centerX);
                 pointsOriginal[i].ellipse.Width = 2;
                 pointsOriginal[i].ellipse.Height = 2;
 
@@ -154,10 +154,10 @@ namespace Demoapp.Effects
                         // gives r1=30 and r2=31.
                         int r1 = (i * lineLength) + (rollBackPosition + j) % lineLength;
                         int r2 = (i * lineLength) + (rollBackPosition + j + 1) % lineLength;
-                        rollLines[r1].X1 = rollBack[r1].x * size + xx;
-                        rollLines[r1].Y1 = rollBack[r1].y * size + yy;
-                        rollLines[r1].X2 = rollBack[r2].x * size + xx;
-                        rollLines[r1].Y2 = rollBack[r2].y * size + yy;
+                        rollLines[r1].X1 = rollBack[r1].x * size + centerX;
+                        rollLines[r1].Y1 = rollBack[r1].y * size + centerY;
+                        rollLines[r1].X2 = rollBack[r2].x * size + centerX;
+                        rollLines[r1].Y2 = rollBack[r2].y * size + centerY;
 
                         // Each line has its own brush from Init, so this recolours one segment
                         // only. Red cycles twice as fast as green and blue, and the % 256 wraps

@@ -23,7 +23,7 @@ namespace Demoapp.Effects
 		private Image imageScreen;
 		private BitmapImage bmi;
 		private Color[] colorBase = new Color[255];
-		private List<Rectangle> tangles = new List<Rectangle>();
+		private List<Rectangle> rectangles = new List<Rectangle>();
 		private int plasmaHeight = 720 / scaleFactor;
 		private int plasmaWidth = 1280 / scaleFactor;
 		/// <summary>
