@@ -1,4 +1,4 @@
-// Stand-in for the browser plug-in that hosts the show (the host example). It starts Demoapp.App,
+// Stand-in for the browser plug-in that hosts the show. It starts Demoapp.App,
 // runs the dispatcher against the wall clock until it is ended (Ctrl+C) and delivers each space
 // read from standard input to the RootVisual as a KeyDown. Standing in for the screen and the
 // speakers, it prints a line each time what the RootVisual holds changes (kinds and counts of the
