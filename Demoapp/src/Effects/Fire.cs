@@ -16,11 +16,7 @@ namespace Demoapp.Effects
     /// </summary>
     public class Fire : Effect
     {
-        /// <summary>
-        /// Sized by a literal, so it must stay equal to amount: every loop indexes these arrays up
-        /// to amount.
-        /// </summary>
-        Ellipse[] circles = new Ellipse[1200];
+        Ellipse[] circles = new Ellipse[amount];
         double[] Xspeeds = new double[amount];
         double[] Yspeeds = new double[amount];
         double[] deg = new double[amount];
@@ -40,8 +36,8 @@ namespace Demoapp.Effects
         }
 
         /// <summary>
-        /// Static, so it is already set when the instance initializers above size the speed and
-        /// phase arrays.
+        /// Static, so it is already set when the instance initializers above size the spark, speed
+        /// and phase arrays.
         /// </summary>
         static int amount = 1200;
 
