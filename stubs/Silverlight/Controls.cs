@@ -1,7 +1,6 @@
 // Stand-in for the Silverlight 2 runtime (System.Windows.Controls), which no registry serves: only
 // the members that the project calls, with plain behaviour. It renders, plays and decodes nothing.
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Media;
